@@ -199,8 +199,7 @@ public class movimentacao_bola : MonoBehaviour {
 			Vector3 pos = Informe.transform.position;
 			pos.z = 10f;
 			Informe.transform.position = pos;
-			// Exact float comparison after repeated additions of 0.01.
-			if(movimento_j2IA.velocidade_movimentacao == velocidade_maxima_oponente)
+			if(Mathf.Approximately(movimento_j2IA.velocidade_movimentacao, velocidade_maxima_oponente))
 			{
 				Application.LoadLevel("menu_principal");
 			}

@@ -20,15 +20,13 @@ public class touch : MonoBehaviour {
 			Ray ray;
 			RaycastHit hitInfo;
 			ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
-			// Touches are ignored once the paddle is outside the limit, so the check uses the
-			// paddle, not the touch point.
-			if(jogador.transform.position.z < intervaloj1)
+			if(jogador.transform.position.z < 3.6f)
 			{
-				if( jogador.transform.position.z > -intervaloj1 && collider.Raycast( ray , out hitInfo , 1000f))
+				if( jogador.transform.position.z > -3.6f && collider.Raycast( ray , out hitInfo , 1000f))
 				{
-					if(hitInfo.point.z < 3.6f)
+					if(hitInfo.point.z < intervaloj1)
 					{
-						if(hitInfo.point.z > -3.6f)
+						if(hitInfo.point.z > -intervaloj1)
 						{
 							// Only touches on the left half of the table move player 1, who stays
 							// fixed at x -6.5.
