@@ -72,7 +72,7 @@ namespace UnityEngine {
 			return metodo == null ? null : metodo.Invoke(script, arguments);
 		}
 
-		internal static void StartCoroutine(MonoBehaviour script, IEnumerator steps) {
+		internal static void StartCoroutine(IEnumerator steps) {
 			Step(new Routine { steps = steps });
 		}
 

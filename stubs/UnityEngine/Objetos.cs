@@ -47,7 +47,7 @@ namespace UnityEngine {
 		internal bool started;
 
 		public void StartCoroutine(string methodName) {
-			Engine.StartCoroutine(this, (System.Collections.IEnumerator)Engine.Call(this, methodName));
+			Engine.StartCoroutine((System.Collections.IEnumerator)Engine.Call(this, methodName));
 		}
 	}
 
