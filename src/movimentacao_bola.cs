@@ -30,6 +30,8 @@ public class movimentacao_bola : MonoBehaviour {
 		pontuacaoJ2 = 0;
 		contador_especial = 0;
 		special = false;
+		movimento_j2IA.velocidade_movimentacao = 0.05f;
+		touch.intervaloj1 = 3.6f;
 	}
 	
 	// Update is called once per frame

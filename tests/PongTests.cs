@@ -215,12 +215,27 @@ public class PongTests {
 
 	[Fact]
 	public void OpponentTopSpeedReturnsToTheMenu() {
+		Iniciar("fase1_pong");
+		Cenas.Rodar("1");
 		for(int nivel = 0; nivel < 44; nivel++)
 			movimento_j2IA.velocidade_movimentacao += 0.01f;
-		Iniciar("fase1_pong");
 		Pontos(10, 13f);
 		Cenas.Rodar("300");
 		Assert.True(Carregou("menu_principal"));
+	}
+
+	[Fact]
+	public void NewGameStartsWithTheFirstLevelOpponentAndTouchRange() {
+		Iniciar("fase1_pong");
+		Pontos(10, 13f);
+		Cenas.Rodar("300");
+		Pontos(12, -13f);
+		Cenas.Rodar("180");
+		Assert.True(Carregou("menu_principal"));
+		Cenas.Rodar("1 0,2");
+		Cenas.Rodar("1 -3,3");
+		Assert.Equal(3f, Posicao("Jogador1").z);
+		Assert.Equal(0.05f, movimento_j2IA.velocidade_movimentacao);
 	}
 
 	[Fact]
